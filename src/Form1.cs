@@ -1088,12 +1088,13 @@ namespace MillingAdvisor
 			MachineTaperCombo.SelectedIndex = 1;
 
 			// Fetch the set of tool holders
-			command = "select " + taperField + " from Holder";
+			String holderField = getLocalizedFieldName("name", "Holder", db);
+			command = "select " + holderField + " from Holder";
 
 			myTable = db.GetDataTable(command);
 			foreach (DataRow myRow in myTable.Rows)
 			{
-				ToolHolderCombo.Items.Add(myRow[taperField].ToString());
+				ToolHolderCombo.Items.Add(myRow[holderField].ToString());
 			}
 			ToolHolderCombo.SelectedIndex = 0;
 
@@ -1627,7 +1628,7 @@ namespace MillingAdvisor
 				// Because toolpathIndex is not 5 here, isVolumill is false, so this branch takes a
 				// third of the conservative RPM and feed.
 				EntryRPM.Text = Convert.ToInt32(rpmLo * (isVolumill ? .1 : .33) + .5).ToString();
-				EntryIPM.Text = (((isMetric ? (feedLo * 25.4) : feedLo) * (isVolumill ? .1 : .33)) + .5).ToString((isMetric ? "F1" : "F2"));
+				EntryIPM.Text = ((isMetric ? (feedLo * 25.4) : feedLo) * (isVolumill ? .1 : .33)).ToString((isMetric ? "F1" : "F2"));
 			}
 			else {
 				// Entry rows are keyed by material id, not by entry type.
