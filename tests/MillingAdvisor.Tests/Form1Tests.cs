@@ -302,15 +302,15 @@ namespace MillingAdvisor.Tests
 		{
 			using (Form1 form = Open()) {
 				PictureBox toolpathPicture = Field<PictureBox>(form, "pictureBox1");
-				Choose(form.ToolpathTypeCombo, 3);
-				Assert.True(form.ToolpathEntryCombo.Visible && form.EntryLabel.Visible);
-				Assert.Equal(MillingAdvisor.Properties.Resources.HVM.Size, toolpathPicture.Image.Size);
-				Assert.Equal(Results(450 * .9 * 1.25, .5, .0028 * .9, 5), Lo(form));
-
 				Choose(form.ToolpathTypeCombo, 4);
 				Assert.False(form.ToolpathEntryCombo.Visible || form.EntryLabel.Visible);
 				Assert.Equal(MillingAdvisor.Properties.Resources.VMH.Size, toolpathPicture.Image.Size);
 				Assert.Equal(Results(650 * .9 * 1.25, .5, .0035 * .9, 5), Lo(form));
+
+				Choose(form.ToolpathTypeCombo, 3);
+				Assert.True(form.ToolpathEntryCombo.Visible && form.EntryLabel.Visible);
+				Assert.Equal(MillingAdvisor.Properties.Resources.HVM.Size, toolpathPicture.Image.Size);
+				Assert.Equal(Results(450 * .9 * 1.25, .5, .0028 * .9, 5), Lo(form));
 			}
 		}
 
@@ -349,8 +349,13 @@ namespace MillingAdvisor.Tests
 		{
 			String job = Path.GetTempFileName();
 			File.WriteAllText(job, "<MillingAdvisor><MaterialType>4</MaterialType><MaterialHardnessType>2</MaterialHardnessType><MaterialHardness>30</MaterialHardness><ToolDiameter>0.375</ToolDiameter><NumberOfFlutes>3</NumberOfFlutes><ToolpathType>1</ToolpathType><ToolpathEntryType>3</ToolpathEntryType><CoatingType>2</CoatingType><MaximumRPM>6000</MaximumRPM></MillingAdvisor>");
-			typeof(Form1).Assembly.EntryPoint.Invoke(null, new Object[] { new String[] { job, "--no_ui" } });
-			Assert.Empty(Application.OpenForms.OfType<Form1>());
+			// The program itself, as a user starts it: it must compute, write and exit.
+			using (System.Diagnostics.Process program = System.Diagnostics.Process.Start("mono", "MillingAdvisor.exe \"" + job + "\" --no_ui")) {
+				if (!program.WaitForExit(60000)) {
+					program.Kill();
+				}
+				Assert.Equal(0, program.ExitCode);
+			}
 
 			XmlDocument output = new XmlDocument();
 			output.Load(job);
