@@ -17,7 +17,8 @@ namespace MillingAdvisor
 		}
 
 		/// <summary>
-		/// Runs the query and returns every row it gives; REAL columns come back as Double.
+		/// Runs the query and returns every row it gives. Mono.Data.Sqlite gives Double for columns
+		/// declared DOUBLE, and Single for those declared REAL, so Advisor.sql declares DOUBLE.
 		/// </summary>
 		public DataTable GetDataTable(String sql)
 		{
