@@ -67,7 +67,7 @@ namespace MillingAdvisor.Tests
 
 		private static String HelpText(String uiElement)
 		{
-			return new SQLiteDatabase("Advisor.s3db").GetDataTable("select help_text from Help WHERE ui_element='" + uiElement + "'").Rows[0][0].ToString();
+			return new SQLiteDatabase("Advisor.s3db").GetDataTable("select ui_element, help_text from Help").Select().First(row => row["ui_element"].ToString() == uiElement)["help_text"].ToString();
 		}
 
 		[Fact]
