@@ -1011,7 +1011,7 @@ namespace MillingAdvisor
 			// Fetch the set of hardnesses
 			String hardnessField = getLocalizedFieldName("name", "HardnessInfo", db);
 			// Only hardness scales flagged as used are offered. getHardnessFactor looks up the
-			// chosen entry by its name.
+			// chosen entry by its name in this same column.
 			command = "select " + hardnessField + ", used from HardnessInfo WHERE used='Y'";
 
 			myTable = db.GetDataTable(command);
@@ -1190,7 +1190,7 @@ namespace MillingAdvisor
 		{
 			SQLiteDatabase db = new SQLiteDatabase("Advisor.s3db");
 			String fieldIndex = MaterialHardnessCombo.Items[MaterialHardnessCombo.SelectedIndex].ToString().Replace("'", "''");
-			String command = "select field_name from HardnessInfo WHERE name='" + fieldIndex + "'";
+			String command = "select field_name from HardnessInfo WHERE " + getLocalizedFieldName("name", "HardnessInfo", db) + "='" + fieldIndex + "'";
 			DataTable myTable = db.GetDataTable(command);
 			String hardnessType = myTable.Rows[0]["field_name"].ToString();
 
@@ -1543,20 +1543,20 @@ namespace MillingAdvisor
 			MaximumFeedWarning.Visible = (feedLoLimited || feedHiLimited);
 
 			// Compute the outputs.
-			SFMLo.Text = Convert.ToInt32(isMetric ? sfmLo * .3048 : sfmLo + .5).ToString();
+			SFMLo.Text = Convert.ToInt32(isMetric ? sfmLo * .3048 : sfmLo).ToString();
 			if (rpmLoLimited) {
 				SFMLo.Text += "*";
 			}
-			SFMHi.Text = Convert.ToInt32(isMetric ? sfmHi * .3048 : sfmHi + .5).ToString();
+			SFMHi.Text = Convert.ToInt32(isMetric ? sfmHi * .3048 : sfmHi).ToString();
 			if (rpmHiLimited) {
 				SFMHi.Text += "*";
 			}
 
-			RPMLo.Text = Convert.ToInt32(rpmLo + .49999999).ToString();
+			RPMLo.Text = Convert.ToInt32(rpmLo).ToString();
 			if (rpmLoLimited) {
 				RPMLo.Text += "*";
 			}
-			RPMHi.Text = Convert.ToInt32(rpmHi + .49999999).ToString();
+			RPMHi.Text = Convert.ToInt32(rpmHi).ToString();
 			if (rpmHiLimited) {
 				RPMHi.Text += "*";
 			}
@@ -1627,7 +1627,7 @@ namespace MillingAdvisor
 				EntryAngle.Text = "N/A";
 				// Because toolpathIndex is not 5 here, isVolumill is false, so this branch takes a
 				// third of the conservative RPM and feed.
-				EntryRPM.Text = Convert.ToInt32(rpmLo * (isVolumill ? .1 : .33) + .5).ToString();
+				EntryRPM.Text = Convert.ToInt32(rpmLo * (isVolumill ? .1 : .33)).ToString();
 				EntryIPM.Text = ((isMetric ? (feedLo * 25.4) : feedLo) * (isVolumill ? .1 : .33)).ToString((isMetric ? "F1" : "F2"));
 			}
 			else {
@@ -1638,7 +1638,7 @@ namespace MillingAdvisor
 				EntryAngle.Text = entryAngle.ToString();
 
 				if (isVolumill) {
-					EntryRPM.Text = Convert.ToInt32(rpmLo * .5 + .5).ToString();
+					EntryRPM.Text = Convert.ToInt32(rpmLo * .5).ToString();
 					// Half the conservative RPM and feed is used; 12.7 is 25.4 × 0.5 for mm/min.
 					EntryIPM.Text = ((isMetric ? feedLo * 12.7 : feedLo * .5)).ToString((isMetric ? "F1" : "F2"));
 				}
@@ -1647,7 +1647,7 @@ namespace MillingAdvisor
 					myTable = db.GetDataTable(command);
 					double speedFactor = Convert.ToDouble(myTable.Rows[0]["traditional_speed_factor"]);
 					double feedFactor = Convert.ToDouble(myTable.Rows[0]["traditional_feed_factor"]);
-					EntryRPM.Text = Convert.ToInt32(rpmLo * speedFactor + .5).ToString();
+					EntryRPM.Text = Convert.ToInt32(rpmLo * speedFactor).ToString();
 					EntryIPM.Text = (((isMetric ? feedLo * 25.4 : feedLo) * feedFactor)).ToString((isMetric ? "F1" : "F2"));
 				}
 			}
@@ -1848,7 +1848,12 @@ namespace MillingAdvisor
 
 		private void OnMaterialSelected(System.Object sender, System.EventArgs e)
 		{
+			// Entering the combo only shows the material's information; the flute count is reset
+			// when the material changes, in OnUpdateParam.
+			bool loaded = m_loaded;
+			m_loaded = true;
 			updateMaterialInformation();
+			m_loaded = loaded;
 		}
 
 		private void OnKeyPressed(System.Object sender, KeyPressEventArgs e)

@@ -52,7 +52,7 @@ namespace MillingAdvisor.Tests
 		private static String[] Results(double sfm, double diameter, double chipLoad, int flutes)
 		{
 			double rpm = (sfm * 12) / (Math.PI * diameter);
-			return new String[] { Convert.ToInt32(sfm + .5).ToString(), Convert.ToInt32(rpm + .49999999).ToString(), chipLoad.ToString("N4"), (rpm * chipLoad * flutes).ToString("F2") };
+			return new String[] { Convert.ToInt32(sfm).ToString(), Convert.ToInt32(rpm).ToString(), chipLoad.ToString("N4"), (rpm * chipLoad * flutes).ToString("F2") };
 		}
 
 		private static String[] Lo(Form1 form)
@@ -119,7 +119,7 @@ namespace MillingAdvisor.Tests
 				KeyPressEventArgs enter = new KeyPressEventArgs('\r');
 				Raise(form.MaximumRPM, "OnKeyPress", enter);
 				Assert.True(enter.Handled);
-				String sfm = Convert.ToInt32(3000 * Math.PI * .5 / 12.0 + .5) + "*";
+				String sfm = Convert.ToInt32(3000 * Math.PI * .5 / 12.0) + "*";
 				Assert.Equal(new String[] { sfm, "3000*", (.0035 * .9).ToString("N4"), (3000 * (.0035 * .9) * 5).ToString("F2") }, Lo(form));
 				Assert.Equal(new String[] { sfm, "3000*" }, Hi(form).Take(2));
 				Assert.True(rpmWarning.Visible);
@@ -154,7 +154,7 @@ namespace MillingAdvisor.Tests
 				TypeInto(form.MaterialHardness, hardness);
 				Assert.Equal(shown, form.MaterialHardness.Text);
 				// Volumill scales only the SFM by hardness; the traditional toolpaths scale the chip load too.
-				Assert.Equal(Convert.ToInt32(650 * .9 * 1.25 * factor + .5).ToString(), form.SFMLo.Text);
+				Assert.Equal(Convert.ToInt32(650 * .9 * 1.25 * factor).ToString(), form.SFMLo.Text);
 				Assert.Equal((.0035 * .9).ToString("N4"), form.FPTLo.Text);
 				Choose(form.ToolpathTypeCombo, 1);
 				Assert.Equal(Results(450 * .9 * 1.25 * factor, .5, .0025 * .5 / .5 * .9 * factor, 5), Lo(form));
@@ -181,15 +181,15 @@ namespace MillingAdvisor.Tests
 			using (Form1 form = Open()) {
 				double rpm = (650 * .9 * 1.25 * 12) / (Math.PI * .5);
 				double feed = rpm * (.0035 * .5 / .5 * .9) * 5;
-				Assert.Equal(new String[] { "2", Convert.ToInt32(rpm * .5 + .5).ToString(), (feed * .5).ToString("F2") }, new String[] { form.EntryAngle.Text, form.EntryRPM.Text, form.EntryIPM.Text });
+				Assert.Equal(new String[] { "2", Convert.ToInt32(rpm * .5).ToString(), (feed * .5).ToString("F2") }, new String[] { form.EntryAngle.Text, form.EntryRPM.Text, form.EntryIPM.Text });
 
 				Choose(form.ToolpathTypeCombo, 1);
 				rpm = (450 * .9 * 1.25 * 12) / (Math.PI * .5);
 				feed = rpm * (.0025 * .5 / .5 * .9) * 5;
 				Choose(form.ToolpathEntryCombo, 2);
-				Assert.Equal(new String[] { "2", Convert.ToInt32(rpm * .8 + .5).ToString(), (feed * .5).ToString("F2") }, new String[] { form.EntryAngle.Text, form.EntryRPM.Text, form.EntryIPM.Text });
+				Assert.Equal(new String[] { "2", Convert.ToInt32(rpm * .8).ToString(), (feed * .5).ToString("F2") }, new String[] { form.EntryAngle.Text, form.EntryRPM.Text, form.EntryIPM.Text });
 				Choose(form.ToolpathEntryCombo, 1);
-				Assert.Equal(new String[] { "N/A", Convert.ToInt32(rpm * .33 + .5).ToString(), (feed * .33).ToString("F2") }, new String[] { form.EntryAngle.Text, form.EntryRPM.Text, form.EntryIPM.Text });
+				Assert.Equal(new String[] { "N/A", Convert.ToInt32(rpm * .33).ToString(), (feed * .33).ToString("F2") }, new String[] { form.EntryAngle.Text, form.EntryRPM.Text, form.EntryIPM.Text });
 				foreach (int noEntry in new int[] { 0, 4 }) {
 					Choose(form.ToolpathEntryCombo, noEntry);
 					Assert.Equal(new String[] { "N/A", "N/A", "N/A" }, new String[] { form.EntryAngle.Text, form.EntryRPM.Text, form.EntryIPM.Text });
@@ -207,7 +207,7 @@ namespace MillingAdvisor.Tests
 				double diameter = 12 / 25.4;
 				double rpm = (sfm * 12) / (Math.PI * diameter);
 				double chipLoad = .0035 * diameter / .5 * .9;
-				Assert.Equal(new String[] { Convert.ToInt32(sfm * .3048).ToString(), Convert.ToInt32(rpm + .49999999).ToString(), (chipLoad * 25.4).ToString("N3"), (rpm * chipLoad * 5 * 25.4).ToString("F1") }, Lo(form));
+				Assert.Equal(new String[] { Convert.ToInt32(sfm * .3048).ToString(), Convert.ToInt32(rpm).ToString(), (chipLoad * 25.4).ToString("N3"), (rpm * chipLoad * 5 * 25.4).ToString("F1") }, Lo(form));
 				Assert.Equal("1.44", form.StepoverLo.Text);
 
 				// The metric maximum feed is in metres per minute: 1 m/min is 1000 mm/min.
@@ -252,8 +252,10 @@ namespace MillingAdvisor.Tests
 				Assert.Equal(4, form.NumberOfFlutes.Value);
 
 				Raise(form.CoatingCombo, "OnEnter", EventArgs.Empty);
+				form.NumberOfFlutes.Value = 6;
 				Raise(form.MaterialTypeCombo, "OnEnter", EventArgs.Empty);
 				Assert.EndsWith("Class 30 gray iron, 65-45-12 ductile iron", form.InformationTextBox.Text);
+				Assert.Equal(6, form.NumberOfFlutes.Value);
 			}
 		}
 
@@ -372,7 +374,7 @@ namespace MillingAdvisor.Tests
 				Choose(form.CoatingCombo, 0);
 				output.Load(job);
 				Assert.Equal("1", value("CoatingType"));
-				Assert.Equal(Convert.ToInt32(380 * .9 * 1.0 * 1.0 * .83 + .5).ToString(), output.SelectSingleNode("//SFM[@Recommendation='Conservative']").InnerText);
+				Assert.Equal(Convert.ToInt32(380 * .9 * 1.0 * 1.0 * .83).ToString(), output.SelectSingleNode("//SFM[@Recommendation='Conservative']").InnerText);
 			}
 			File.Delete(job);
 		}
@@ -408,7 +410,7 @@ namespace MillingAdvisor.Tests
 			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
 			try {
 				Environment.CurrentDirectory = folder;
-				new SQLiteDatabase("Advisor.s3db").GetDataTable("ALTER TABLE Holder ADD COLUMN name_de TEXT; UPDATE Holder SET name_de = 'DE ' || name");
+				new SQLiteDatabase("Advisor.s3db").GetDataTable("ALTER TABLE Holder ADD COLUMN name_de TEXT; UPDATE Holder SET name_de = 'DE ' || name; ALTER TABLE HardnessInfo ADD COLUMN name_de TEXT; UPDATE HardnessInfo SET name_de = 'DE ' || name");
 				using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(keyName)) {
 					key.SetValue("Installer Language", 1031);
 				}
@@ -416,6 +418,7 @@ namespace MillingAdvisor.Tests
 					Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
 					Assert.Equal("DE Shrink fit", form.ToolHolderCombo.Items[0]);
 					Assert.Equal("CAT40 / BT40", form.MachineTaperCombo.Items[1]);
+					Assert.Equal("DE Brinell (HB)", form.MaterialHardnessCombo.Items[0]);
 					Assert.Equal(Results(650 * .9 * 1.25, .5, .0035 * .9, 5), Lo(form));
 				}
 			}
