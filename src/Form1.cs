@@ -1189,8 +1189,8 @@ namespace MillingAdvisor
 		private double getHardnessFactor()
 		{
 			SQLiteDatabase db = new SQLiteDatabase("Advisor.s3db");
-			String fieldIndex = MaterialHardnessCombo.Items[MaterialHardnessCombo.SelectedIndex].ToString().Replace("'", "''");
-			String command = "select field_name from HardnessInfo WHERE " + getLocalizedFieldName("name", "HardnessInfo", db) + "='" + fieldIndex + "'";
+			String hardnessName = MaterialHardnessCombo.Items[MaterialHardnessCombo.SelectedIndex].ToString().Replace("'", "''");
+			String command = "select field_name from HardnessInfo WHERE " + getLocalizedFieldName("name", "HardnessInfo", db) + "='" + hardnessName + "'";
 			DataTable myTable = db.GetDataTable(command);
 			String hardnessType = myTable.Rows[0]["field_name"].ToString();
 
@@ -1521,22 +1521,22 @@ namespace MillingAdvisor
 			bool feedLoLimited = false;
 			bool feedHiLimited = false;
 
-			double myTemp;
+			double feedRatio;
 
 			if (feedLo > myMaxFeedRate)
 			{
 				// Only chip load is scaled back, so rpm × chip load × flutes lands exactly on the
 				// cap and RPM stays unchanged. For example, a feed of 1000 against a cap of 800
 				// gives a ratio of 1.25, and 0.0011 in/tooth becomes 0.00088.
-				myTemp = feedLo / myMaxFeedRate;
-				clptLo /= myTemp;
+				feedRatio = feedLo / myMaxFeedRate;
+				clptLo /= feedRatio;
 				feedLo = myMaxFeedRate;
 				feedLoLimited = true;
 			}
 			if (feedHi > myMaxFeedRate)
 			{
-				myTemp = feedHi / myMaxFeedRate;
-				clptHi /= myTemp;
+				feedRatio = feedHi / myMaxFeedRate;
+				clptHi /= feedRatio;
 				feedHi = myMaxFeedRate;
 				feedHiLimited = true;
 			}
