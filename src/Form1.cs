@@ -1028,8 +1028,7 @@ namespace MillingAdvisor
 			myTable = db.GetDataTable(command);
 			foreach (DataRow myRow in myTable.Rows)
 			{
-				String entryName = myRow[lengthField].ToString();
-				ToolLengthCombo.Items.Add(entryName);
+				ToolLengthCombo.Items.Add(myRow[lengthField].ToString());
 			}
 			ToolLengthCombo.SelectedIndex = 1;
 
@@ -1321,7 +1320,7 @@ namespace MillingAdvisor
 			}
 
 			var productVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
-			String version = productVersion.FileVersion.ToString();
+			String version = productVersion.FileVersion;
 		   	XmlDocument xmlDoc = new XmlDocument();
 			// The input file is overwritten with this document. SFM, RPM, FPT and FPM each appear
 			// twice, told apart only by the Recommendation attribute. In metric the FPM and
@@ -1628,7 +1627,7 @@ namespace MillingAdvisor
 				// Because toolpathIndex is not 5 here, isVolumill is false, so this branch takes a
 				// third of the conservative RPM and feed.
 				EntryRPM.Text = Convert.ToInt32(rpmLo * (isVolumill ? .1 : .33)).ToString();
-				EntryIPM.Text = ((isMetric ? (feedLo * 25.4) : feedLo) * (isVolumill ? .1 : .33)).ToString((isMetric ? "F1" : "F2"));
+				EntryIPM.Text = ((isMetric ? feedLo * 25.4 : feedLo) * (isVolumill ? .1 : .33)).ToString(isMetric ? "F1" : "F2");
 			}
 			else {
 				// Entry rows are keyed by material id, not by entry type.
@@ -1640,7 +1639,7 @@ namespace MillingAdvisor
 				if (isVolumill) {
 					EntryRPM.Text = Convert.ToInt32(rpmLo * .5).ToString();
 					// Half the conservative RPM and feed is used; 12.7 is 25.4 × 0.5 for mm/min.
-					EntryIPM.Text = ((isMetric ? feedLo * 12.7 : feedLo * .5)).ToString((isMetric ? "F1" : "F2"));
+					EntryIPM.Text = (isMetric ? feedLo * 12.7 : feedLo * .5).ToString(isMetric ? "F1" : "F2");
 				}
 				else {
 					command = "select traditional_speed_factor, traditional_feed_factor from Entry WHERE id='" + materialType + "'";
@@ -1648,7 +1647,7 @@ namespace MillingAdvisor
 					double speedFactor = Convert.ToDouble(myTable.Rows[0]["traditional_speed_factor"]);
 					double feedFactor = Convert.ToDouble(myTable.Rows[0]["traditional_feed_factor"]);
 					EntryRPM.Text = Convert.ToInt32(rpmLo * speedFactor).ToString();
-					EntryIPM.Text = (((isMetric ? feedLo * 25.4 : feedLo) * feedFactor)).ToString((isMetric ? "F1" : "F2"));
+					EntryIPM.Text = ((isMetric ? feedLo * 25.4 : feedLo) * feedFactor).ToString(isMetric ? "F1" : "F2");
 				}
 			}
 			// Results are written back to the file given on the command line after every
@@ -1782,8 +1781,7 @@ namespace MillingAdvisor
 			}
 			else {
 				MaximumFeedRate.Text = "800";
-				double def = 0.5;
-				ToolDiameter.Text = def.ToString("N5");
+				ToolDiameter.Text = 0.5.ToString("N5");
 				SFM.Text = "SFM:";
 				FPT.Text = "IPT:";
 				IPM.Text = "IPM:";
